@@ -1,0 +1,14 @@
+namespace AnimationOrTween
+{
+    public enum EnableCondition
+    {
+        /// <summary>
+        /// Zero is the default, so an unset field does nothing.
+        /// </summary>
+        DoNothing = 0,
+
+        EnableThenPlay = 1,
+
+        IgnoreDisabledState = 2
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Singleton entry point; initialize does nothing for now.
+/// </summary>
+public class CTutorialManager : CSingletonMonobehaviour<CTutorialManager>
+{
+	public void initialize()
+	{
+	}
+}
