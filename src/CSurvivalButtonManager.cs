@@ -13,6 +13,8 @@ public class CSurvivalButtonManager : MonoBehaviour
 
 		button_start.gameObject.SetActive(false);
 		button_wait.gameObject.SetActive(false);
+
+		StartCoroutine(routine_update());
 	}
 
 	public void refresh()

@@ -8,6 +8,8 @@ using UnityEngine;
 
 namespace GameServer.Models.Account
 {
+	using Item = GameServer.Models.userdata.Item;
+
 	public class CheckSnsAck
 	{
 		public enum ErrorCode

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CSlot : MonoBehaviour
+{
+	public virtual void initialize()
+	{
+	}
+}

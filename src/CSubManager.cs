@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CSubManager : MonoBehaviour
+{
+	public virtual void initialize()
+	{
+	}
+}

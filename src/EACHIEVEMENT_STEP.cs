@@ -1,0 +1,8 @@
+public enum EACHIEVEMENT_STEP
+{
+	STEP1,
+	STEP2,
+	STEP3,
+	STEP4,
+	STEP5,
+}

@@ -1,0 +1,7 @@
+namespace GameServer.Models.Tournament
+{
+	public class TournamentJoinAck
+	{
+		public byte grade { get; set; }
+	}
+}
