@@ -39,3 +39,33 @@ public abstract class GameTest
 		target.GetType().GetMethod(method, ANY).Invoke(target, args);
 	}
 }
+
+/// <summary>
+/// A test against the game server stand-in, started on the address that the client's settings name.
+/// </summary>
+public abstract class ServerTest : GameTest, System.IDisposable
+{
+	protected readonly GameServerStub.Server server = new GameServerStub.Server();
+
+	protected ServerTest()
+	{
+		TextAsset settings = Resources.Load("settings") as TextAsset;
+		this.server.start(JsonFx.Json.JsonReader.Deserialize<CMirotraApiManager.Settings>(settings.text).serverinfo_addr);
+	}
+
+	public void Dispose()
+	{
+		this.server.stop();
+	}
+
+	/// <summary>
+	/// A new local user, connected as the game does: server info sets the API host.
+	/// </summary>
+	protected void start_as_new_user()
+	{
+		CDataManager.Instance.create_user_by_local_data();
+		bool connected = false;
+		new GameObject("serverinfo").AddComponent<CServerInfoManager>().get_serverinfo(() => connected = true);
+		Assert.True(Host.run_until(() => connected));
+	}
+}
