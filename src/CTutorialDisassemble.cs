@@ -19,8 +19,8 @@ public class CTutorialDisassemble : MonoBehaviour
 		}
 
 		pointer = CTutorialPointer.pop();
-		// Sets the panel depth directly, and 25 matches the common tutorial default.
-		pointer.GetComponent<UIPanel>().depth = 25;
+		// 25 matches the common tutorial default.
+		pointer.update_depth(25);
 
 		is_initialized = true;
 	}
