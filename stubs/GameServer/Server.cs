@@ -64,7 +64,9 @@ namespace GameServerStub
 				HttpListenerContext context;
 				try { context = this.listener.GetContext(); }
 				catch (Exception) { return; }
-				this.handle(context);
+				// A request still being answered when the test stops the server is dropped.
+				try { this.handle(context); }
+				catch (Exception) when (!this.listener.IsListening) { return; }
 			}
 		}
 

@@ -24,6 +24,12 @@ namespace UnityEngine.Advertisements
 			isInitialized = true;
 		}
 
+		// Stand-in only: uninitialized again, as at a fresh start.
+		public static void reset()
+		{
+			isInitialized = false;
+		}
+
 		public static bool IsReady(string zoneId)
 		{
 			return isInitialized;
