@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// 액티브 스킬 공통. 지속시간과 쿨타임은 Update 에서 잰다 (하위 클래스가 StopAllCoroutines 를 부르므로).
+// Base of the active skills. The duration is timed in Update, since subclasses call StopAllCoroutines.
 public class ActiveSkill : MonoBehaviour
 {
 	public RefHero ref_hero;

@@ -14,15 +14,11 @@ public class CCharacter : MonoBehaviour
 	public CharacterInputType input_type = CharacterInputType.Manual;
 
 	/// <summary>
-	/// Effects are put under the "foot_point" child, or under the character itself without one.
+	/// The "foot_point" child, where effects are put.
 	/// </summary>
 	public Transform foot_point
 	{
-		get
-		{
-			Transform point = this.transform.Find("foot_point");
-			return (point != null) ? point : this.transform;
-		}
+		get { return this.transform.Find("foot_point"); }
 	}
 
 	public void initialize(RefHero ref_hero)

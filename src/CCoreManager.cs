@@ -1,6 +1,6 @@
 using GameServer.Models.userdata;
 
-// 테이블과 유저 데이터로부터 전투 수치를 계산한다.
+// Battle values computed from the tables and the user data.
 public class CCoreManager : CSingleton<CCoreManager>
 {
 	public class CCharacterData

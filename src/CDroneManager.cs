@@ -8,7 +8,7 @@ public class CDroneManager : CSingletonMonobehaviour<CDroneManager>
 	/// </summary>
 	public void open_dronebox()
 	{
-		CMirotraApiSender.take_drone_box(on_take_drone_box);
+		CMirotraApiSender.take_drone_box(this.on_take_drone_box);
 	}
 
 	void on_take_drone_box(TakeDroneBoxAck ack)

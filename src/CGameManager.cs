@@ -6,11 +6,6 @@ using GameServer.Models.userdata;
 
 public class CGameManager : CSingletonMonobehaviour<CGameManager>
 {
-	class CSettings
-	{
-		public string store_url;
-	}
-
 	public CHeroManager hero_manager = new CHeroManager();
 	public CSpawnManager spawn_manager = new CSpawnManager();
 	public CSkillManager skill_manager = new CSkillManager();
@@ -33,7 +28,7 @@ public class CGameManager : CSingletonMonobehaviour<CGameManager>
 	public void enter_the_store()
 	{
 		TextAsset asset = Resources.Load("settings") as TextAsset;
-		CSettings settings = JsonReader.Deserialize<CSettings>(asset.text);
+		CMirotraApiManager.Settings settings = JsonReader.Deserialize<CMirotraApiManager.Settings>(asset.text);
 		Application.OpenURL(settings.store_url);
 	}
 

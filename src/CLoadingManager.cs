@@ -22,7 +22,7 @@ public class CLoadingManager : CSingletonMonobehaviour<CLoadingManager>
 	/// </summary>
 	public Coroutine begin_auto_progress(float target)
 	{
-		return StartCoroutine(routine_auto_progress(target));
+		return this.StartCoroutine(this.routine_auto_progress(target));
 	}
 
 	IEnumerator routine_auto_progress(float target)
@@ -33,7 +33,7 @@ public class CLoadingManager : CSingletonMonobehaviour<CLoadingManager>
 			yield return null;
 			float step = (Time.time - latest_time) * AUTO_PROGRESS_PER_SECOND;
 			latest_time = Time.time;
-			update_progress(Mathf.Clamp(this.progress + step, this.progress, target));
+			this.update_progress(Mathf.Clamp(this.progress + step, this.progress, target));
 		}
 	}
 

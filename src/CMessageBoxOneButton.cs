@@ -26,12 +26,12 @@ public class CMessageBoxOneButton : MonoBehaviour
 
 	void on_ok()
 	{
-		close(callback_positive);
+		this.close(callback_positive);
 	}
 
 	void on_backbutton()
 	{
-		close(callback_negative);
+		this.close(callback_negative);
 	}
 
 	/// <summary>

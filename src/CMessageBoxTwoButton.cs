@@ -28,17 +28,17 @@ public class CMessageBoxTwoButton : MonoBehaviour
 
 	void on_yes()
 	{
-		close(callback_positive);
+		this.close(callback_positive);
 	}
 
 	void on_no()
 	{
-		close(callback_negative);
+		this.close(callback_negative);
 	}
 
 	void on_backbutton()
 	{
-		close(callback_negative);
+		this.close(callback_negative);
 	}
 
 	void close(Action callback)

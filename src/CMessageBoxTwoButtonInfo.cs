@@ -29,17 +29,17 @@ public class CMessageBoxTwoButtonInfo : MonoBehaviour
 
 	void on_yes()
 	{
-		close(callback_positive);
+		this.close(callback_positive);
 	}
 
 	void on_no()
 	{
-		close(callback_negative);
+		this.close(callback_negative);
 	}
 
 	void on_backbutton()
 	{
-		close(callback_negative);
+		this.close(callback_negative);
 	}
 
 	void close(Action callback)

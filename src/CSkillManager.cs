@@ -17,7 +17,7 @@ public class CSkillManager
 	/// </summary>
 	public void refresh_active_buff_skill_effect()
 	{
-		foreach (ActiveSkill skill in new List<ActiveSkill>(this.active_skills))
+		foreach (ActiveSkill skill in this.active_skills)
 		{
 			if (skill.buff_type != BUFF_TYPE.None)
 				skill.refresh_skill_effect();

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using JsonFx.Json;
 
-// Resources/table/*.json 를 읽어 두는 테이블 관리자
+// Holds the tables read from Resources/table/*.json.
 public class CTableManager : CSingletonMonobehaviour<CTableManager>
 {
 	public Dictionary<int, RefHero> hero;

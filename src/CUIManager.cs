@@ -22,12 +22,12 @@ public class CUIManager : CSingletonMonobehaviour<CUIManager>
 
 	public void show(UI_STATE state)
 	{
-		get_object(state).SetActive(true);
+		this.get_object(state).SetActive(true);
 	}
 
 	public void hide(UI_STATE state)
 	{
-		get_object(state).SetActive(false);
+		this.get_object(state).SetActive(false);
 	}
 
 	/// <summary>

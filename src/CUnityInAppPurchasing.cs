@@ -6,9 +6,6 @@ public class CUnityInAppPurchasing : IStoreListener
 	// The cash pack sold in the store.
 	const string PRODUCT_CASH = "cash";
 
-	IStoreController controller;
-	IExtensionProvider extensions;
-
 	public bool is_available { get; private set; }
 
 	public void InitializePurchasing()
@@ -20,8 +17,6 @@ public class CUnityInAppPurchasing : IStoreListener
 
 	public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
 	{
-		this.controller = controller;
-		this.extensions = extensions;
 		this.is_available = true;
 	}
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// 프리팹 캐시 (prefab/projectile)
+// Cache of the projectile prefabs (prefab/projectile).
 public static class RSC
 {
 	static Dictionary<string, GameObject> cache = new Dictionary<string, GameObject>();

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// 업적 테이블 행 (table/achievement). 한 그룹은 tier_level 1부터 올라가는 여러 단계로 되어 있다.
+// A row of the achievement table (table/achievement). A group has several tiers, from tier_level 1 up.
 public class RefAchievement
 {
 	public enum Type

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 
-// 영웅 테이블 행 (table/hero)
+// A row of the hero table (table/hero).
 public class RefHero
 {
 	public int idx;
-	public string name;
 	public double damage;
 	public double hire_gold;
 

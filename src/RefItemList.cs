@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// 아이템 테이블 행 (table/item)
+// A row of the item table (table/item).
 public class RefItem
 {
 	public int idx;

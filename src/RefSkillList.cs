@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-// 스킬 테이블 행 (table/skill)
+// A row of the skill table (table/skill).
 public class RefSkill
 {
 	public int idx;

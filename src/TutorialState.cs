@@ -1,10 +1,8 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
 /// Which tutorials the player has finished; saved with the user.
 /// </summary>
-[Serializable]
 public class TutorialState
 {
 	public enum TYPE

@@ -17,7 +17,6 @@ namespace DG.Tweening
 		readonly float end_value;
 		readonly float duration;
 		readonly Object target;
-		readonly bool has_target;
 		TweenCallback on_complete;
 		float start_value;
 		float elapsed;
@@ -30,7 +29,6 @@ namespace DG.Tweening
 			this.end_value = end_value;
 			this.duration = duration;
 			this.target = target;
-			this.has_target = !ReferenceEquals(target, null);
 		}
 
 		// Only linear easing exists here.
@@ -48,7 +46,7 @@ namespace DG.Tweening
 		// Returns false once the tween is finished or its target was destroyed.
 		internal bool advance(float delta)
 		{
-			if (this.has_target && this.target == null)
+			if (!ReferenceEquals(this.target, null) && this.target == null)
 				return false;
 			if (!this.started)
 			{

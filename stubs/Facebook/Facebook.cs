@@ -12,7 +12,7 @@ namespace Facebook.Unity
 	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
 	public interface IResult
 	{
@@ -36,7 +36,6 @@ namespace Facebook.Unity
 
 	public interface IAccessTokenRefreshResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 
 	public class AccessToken
@@ -126,9 +125,7 @@ namespace Facebook.Unity
 		public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null, int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
 		{
 			Result result = new Result();
-			List<string> recipients = (to ?? new string[0]).Where(id => excludeIds == null || !excludeIds.Contains(id)).ToList();
-			if (maxRecipients.HasValue)
-				recipients = recipients.Take(maxRecipients.Value).ToList();
+			List<string> recipients = to.ToList();
 			if (!IsLoggedIn)
 				result.Error = "An active access token must be used to send app requests.";
 			else if (recipients.Count == 0)
@@ -143,7 +140,7 @@ namespace Facebook.Unity
 		{
 			public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback = null)
 			{
-				Result result = new Result { AccessToken = AccessToken.CurrentAccessToken };
+				Result result = new Result();
 				if (IsLoggedIn)
 					result.RawResult = token_json(AccessToken.CurrentAccessToken);
 				else

@@ -8,12 +8,6 @@ public static class FastPoolManager
 
 	public static FastPool GetPool(GameObject prefab, bool create)
 	{
-		// Pools of prefabs destroyed by a cleared world are dropped.
-		foreach (GameObject key in new List<GameObject>(pools.Keys))
-		{
-			if (key == null)
-				pools.Remove(key);
-		}
 		FastPool pool;
 		if (!pools.TryGetValue(prefab, out pool) && create)
 		{
@@ -29,7 +23,7 @@ public class FastPool
 	readonly GameObject prefab;
 	readonly List<GameObject> cache = new List<GameObject>();
 
-	public FastPool(GameObject prefab)
+	internal FastPool(GameObject prefab)
 	{
 		this.prefab = prefab;
 	}
@@ -54,10 +48,7 @@ public class FastPool
 
 	public void FastDestroy(GameObject sceneObject)
 	{
-		if (sceneObject == null)
-			return;
 		sceneObject.SetActive(false);
-		if (!this.cache.Contains(sceneObject))
-			this.cache.Add(sceneObject);
+		this.cache.Add(sceneObject);
 	}
 }

@@ -20,7 +20,7 @@ namespace GameServerStub
 		public int google_play_version = 1;
 
 		// survival: seconds until a used ticket comes back
-		public int survival_refill_seconds = 6 * 3600;
+		int survival_refill_seconds = 6 * 3600;
 
 		// tournament
 		public int tournament_remain_to_start;

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour
-{
-}
-
-public class UISprite : UIWidget
+public class UISprite : MonoBehaviour
 {
 	public string spriteName;
 	public float alpha = 1f;
 }
 
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
 	public string text;
 }
@@ -33,7 +29,7 @@ public class UIScrollView : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellHeight = 100f;
+	float cellHeight = 100f;
 
 	// Lays the active children out in one column, in child order, one cellHeight apart.
 	public void Reposition()

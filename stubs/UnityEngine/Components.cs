@@ -6,9 +6,9 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Impulse }
 
-	// Mass 1; a non-kinematic body falls under gravity each frame, moving its transform.
+	// Mass 1: an impulse changes the velocity at once; a non-kinematic body falls under gravity each frame, moving its transform.
 	public class Rigidbody : Component
 	{
 		[SerializeField] private bool kinematic;
@@ -20,11 +20,10 @@ namespace UnityEngine
 			set { this.kinematic = value; if (value) this.velocity = Vector3.zero; }
 		}
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (this.kinematic) return;
-			bool instant = mode == ForceMode.Impulse || mode == ForceMode.VelocityChange;
-			this.velocity += instant ? force : force * Host.frame_time;
+			this.velocity += force;
 		}
 
 		internal void tick(float dt)

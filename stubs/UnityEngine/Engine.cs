@@ -42,8 +42,5 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
-		public static void Save() { }
 	}
 }

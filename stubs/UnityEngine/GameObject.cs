@@ -11,8 +11,6 @@ namespace UnityEngine
 		internal bool in_scene;
 		private Transform own_transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool in_scene)
@@ -61,11 +59,10 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in required.types)
-					if (GetComponent(need) == null) AddComponent(need);
+				if (GetComponent(required.type) == null) AddComponent(required.type);
 			Component c = attach((Component)Activator.CreateInstance(type, true));
 			if (this.in_scene && this.activeInHierarchy) Host.wake(c);
 			return c;
@@ -77,19 +74,19 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			foreach (Component c in this.components) if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 
-		public T GetComponentInChildren<T>()
+		internal T GetComponentInChildren<T>()
 		{
 			T[] all = GetComponentsInChildren<T>();
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>()
+		internal T[] GetComponentsInChildren<T>()
 		{
 			var list = new List<T>();
 			collect(list);
@@ -104,14 +101,11 @@ namespace UnityEngine
 		}
 
 		// Calls the named method (no parameters) on every script of the object; inactive objects get no messages.
-		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			if (!this.activeInHierarchy) return;
-			bool received = false;
 			foreach (Component c in this.components.ToArray())
-				if (c is MonoBehaviour && Host.send(c, methodName)) received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				if (c is MonoBehaviour) Host.send(c, methodName);
 		}
 	}
 

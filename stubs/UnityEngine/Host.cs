@@ -55,8 +55,7 @@ namespace UnityEngine
 
 		public static void mouse_down(GameObject go)
 		{
-			if (!go.activeInHierarchy) return;
-			foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour) send(c, "OnMouseDown");
+			go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static void set_screen(int width, int height)

@@ -36,9 +36,7 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Host.objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c)) return c;
+				if (go.activeInHierarchy && go.GetComponent(type) is Component c) return c;
 			return null;
 		}
 
@@ -53,7 +51,7 @@ namespace UnityEngine
 				if (pair.Key is Component) copy_fields(pair.Key, pair.Value, map);
 			copy.name = src.name + "(Clone)";
 			copy.transform.localPosition = src.transform.position;
-			copy.transform.localRotation = src.transform.rotation;
+			copy.transform.rotation = src.transform.rotation;
 			copy.wake_tree();
 			return (T)map[original];
 		}
@@ -109,10 +107,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		internal Type[] types;
-		public RequireComponent(Type type) { this.types = new[] { type }; }
-		public RequireComponent(Type type, Type type2) { this.types = new[] { type, type2 }; }
+		internal Type type;
+		public RequireComponent(Type type) { this.type = type; }
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 }

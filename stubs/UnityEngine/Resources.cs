@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
@@ -19,10 +18,8 @@ namespace UnityEngine
 			string file = Path.Combine(root(), "Resources", path + ".json");
 			if (!File.Exists(file)) return null;
 			string text = File.ReadAllText(file);
-			JToken json = null;
-			try { json = JToken.Parse(text); } catch (JsonException) { }
 			string name = Path.GetFileName(path);
-			Object asset = json is JObject prefab && prefab["components"] != null
+			Object asset = JToken.Parse(text) is JObject prefab && prefab["components"] != null
 				? build(prefab, name)
 				: new TextAsset { name = name, text = text };
 			cache[path] = asset;
@@ -67,7 +64,7 @@ namespace UnityEngine
 				Type[] all;
 				try { all = a.GetTypes(); } catch (ReflectionTypeLoadException e) { all = e.Types; }
 				foreach (Type t in all)
-					if (t != null && (t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+					if (t != null && t.Name == name && typeof(Component).IsAssignableFrom(t))
 						found = t;
 				if (found != null) break;
 			}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	// progress rises 0.1 a frame to 0.9 and stays there until allowSceneActivation; then isDone.
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal string scene;
 		internal SceneManagement.LoadSceneMode mode;

@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal Transform() { }
 
 		public Vector3 localPosition { get { return this.local_position; } set { this.local_position = value; } }
-		public Quaternion localRotation { get { return this.local_rotation; } set { this.local_rotation = value; } }
 		public Vector3 localScale { get { return this.local_scale; } set { this.local_scale = value; } }
 		public Vector3 localEulerAngles { get { return this.local_rotation.eulerAngles; } set { this.local_rotation = Quaternion.Euler(value); } }
 
@@ -83,6 +82,6 @@ namespace UnityEngine
 
 		public int childCount { get { return this.children.Count; } }
 
-		public Transform GetChild(int index) { return this.children[index]; }
+		internal Transform GetChild(int index) { return this.children[index]; }
 	}
 }

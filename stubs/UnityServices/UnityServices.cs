@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace UnityEngine.Advertisements
 {
-	public enum ShowResult { Failed, Skipped, Finished }
+	public enum ShowResult { Failed, Finished }
 
 	public class ShowOptions
 	{
@@ -16,7 +16,7 @@ namespace UnityEngine.Advertisements
 	{
 		public static bool isSupported { get { return true; } }
 		public static bool isInitialized { get; private set; }
-		public static string gameId { get; set; }
+		public static string gameId { get; private set; }
 
 		public static void Initialize(string appId)
 		{
@@ -38,15 +38,14 @@ namespace UnityEngine.Advertisements
 		// A shown ad plays to the end; one shown before initialization fails.
 		public static void Show(string zoneId, ShowOptions options)
 		{
-			if (options != null && options.resultCallback != null)
-				options.resultCallback(isInitialized ? ShowResult.Finished : ShowResult.Failed);
+			options.resultCallback(isInitialized ? ShowResult.Finished : ShowResult.Failed);
 		}
 	}
 }
 
 namespace UnityEngine.Analytics
 {
-	public enum Gender { Male, Female, Unknown }
+	public enum Gender { Female }
 
 	public static class Analytics
 	{
@@ -87,8 +86,8 @@ namespace UnityEngine.Analytics
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum ProductType { Consumable }
+	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public interface IStoreController
 	{
@@ -114,16 +113,14 @@ namespace UnityEngine.Purchasing
 
 	public class ConfigurationBuilder
 	{
-		readonly List<string> products = new List<string>();
-
 		public static ConfigurationBuilder Instance(StandardPurchasingModule module)
 		{
 			return new ConfigurationBuilder();
 		}
 
+		// Nothing reads the products: purchasing is unavailable here.
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			this.products.Add(id);
 			return this;
 		}
 	}

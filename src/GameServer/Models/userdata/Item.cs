@@ -14,7 +14,6 @@ namespace GameServer.Models.userdata
 
 		public long idx { get; set; }
 		public int ref_item_idx { get; set; }
-		public int level { get; set; }
 		public ITEM_STATE state { get; set; }
 
 		//	ref_char_idx of the hero wearing it, 0 while it is in the box.
