@@ -41,6 +41,7 @@ namespace GameServerStub
 		public readonly List<JObject> received_bodies = new List<JObject>();
 
 		HttpListener listener;
+		Thread thread;
 		string host;
 
 		public void start(string prefix)
@@ -49,12 +50,15 @@ namespace GameServerStub
 			this.listener = new HttpListener();
 			this.listener.Prefixes.Add(prefix);
 			this.listener.Start();
-			new Thread(this.loop) { IsBackground = true }.Start();
+			this.thread = new Thread(this.loop) { IsBackground = true };
+			this.thread.Start();
 		}
 
+		// Closes the listener (cutting the requests it holds) and waits for its thread to end.
 		public void stop()
 		{
 			this.listener.Close();
+			this.thread.Join(TimeSpan.FromSeconds(5));
 		}
 
 		void loop()
@@ -64,9 +68,9 @@ namespace GameServerStub
 				HttpListenerContext context;
 				try { context = this.listener.GetContext(); }
 				catch (Exception) { return; }
-				// A request still being answered when the test stops the server is dropped.
+				// A reply to a client that has gone, or cut by stop, is dropped.
 				try { this.handle(context); }
-				catch (Exception) when (!this.listener.IsListening) { return; }
+				catch (Exception) { }
 			}
 		}
 
@@ -75,16 +79,19 @@ namespace GameServerStub
 			string uri = context.Request.Url.AbsolutePath.TrimEnd('/');
 			uri = uri.Substring(uri.LastIndexOf('/') + 1);
 			string text = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
-			JObject body = text.TrimStart().StartsWith("{") ? JObject.Parse(text) : new JObject();
+			JObject body = null;
+			try { body = text.TrimStart().StartsWith("{") ? JObject.Parse(text) : new JObject(); }
+			catch (JsonException) { }
 			lock (this.received_uris)
 			{
 				this.received_uris.Add(uri);
-				this.received_bodies.Add(body);
+				this.received_bodies.Add(body ?? new JObject());
 			}
 
-			JToken reply;
-			try { lock (this) reply = this.answer(uri, body); }
-			catch (Exception) { reply = null; }	// a request the server cannot read fails
+			// a request the server cannot read fails
+			JToken reply = null;
+			try { if (body != null) lock (this) reply = this.answer(uri, body); }
+			catch (Exception) { }
 
 			context.Response.StatusCode = reply == null ? 400 : 200;
 			context.Response.ContentType = "application/json";
