@@ -5,13 +5,13 @@ public class CApiRequest
 {
 	public enum REQUEST_OWNER
 	{
-		USER,		//	the player's own action: a failure asks to retry
-		SYSTEM,		//	start-up and login calls
+		USER,		// the player's own action: a failure asks to retry
+		SYSTEM,		// start-up and login calls
 	}
 
 	public string uri;
 	public REQUEST_OWNER request_owner;
 
-	//	JSON sent with the request.
+	// JSON sent with the request.
 	public string body;
 }

@@ -19,7 +19,7 @@ public class CDataManager : CSingletonMonobehaviour<CDataManager>
 		get { return this.current_user; }
 		set
 		{
-			//	One achievement manager serves every user set here, so its events stay registered once.
+			// One achievement manager serves every user set here, so its events stay registered once.
 			if (this.current_user != null)
 				value.account.achievement_manager = this.current_user.account.achievement_manager;
 

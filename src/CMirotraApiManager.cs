@@ -1,8 +1,7 @@
 using System;
 using System.Collections;
-using System.Net.Http;
+using System.Collections.Generic;
 using System.Text;
-using System.Threading.Tasks;
 using GameServer.Models.userdata;
 using JsonFx.Json;
 using UnityEngine;
@@ -13,8 +12,6 @@ using UnityEngine;
 /// </summary>
 public class CMirotraApiManager : CSingletonMonobehaviour<CMirotraApiManager>
 {
-	static readonly HttpClient http = new HttpClient() { Timeout = TimeSpan.FromSeconds(10) };
-
 	public class Settings
 	{
 		public string serverinfo_addr;
@@ -66,13 +63,13 @@ public class CMirotraApiManager : CSingletonMonobehaviour<CMirotraApiManager>
 	IEnumerator routine_send<T>(CApiRequest request, Action<T> callback)
 	{
 		string addr = request.uri.Equals("serverinfo") ? this.serverinfo_addr : this.apiserver_addr;
-		Task<string> task = post(addr + request.uri, request.body);
-
-		while (!task.IsCompleted)
-			yield return null;
+		Dictionary<string, string> headers = new Dictionary<string, string>();
+		headers["Content-Type"] = "application/json";
+		WWW www = new WWW(addr + request.uri, Encoding.UTF8.GetBytes(request.body), headers);
+		yield return www;
 
 		T reply;
-		if (!try_parse(request, task, out reply))
+		if (!try_parse(request, www, out reply))
 		{
 			CNetworkErrorManager.on_network_error(request);
 			yield break;
@@ -82,28 +79,23 @@ public class CMirotraApiManager : CSingletonMonobehaviour<CMirotraApiManager>
 			callback(reply);
 	}
 
-	static bool try_parse<T>(CApiRequest request, Task<string> task, out T reply)
+	static bool try_parse<T>(CApiRequest request, WWW www, out T reply)
 	{
 		reply = default(T);
-		try
+		string error = www.error;
+		if (string.IsNullOrEmpty(error))
 		{
-			reply = JsonReader.Deserialize<T>(task.Result);
-			return reply != null;
+			try
+			{
+				reply = JsonReader.Deserialize<T>(www.text);
+				return reply != null;
+			}
+			catch (Exception e)
+			{
+				error = e.GetBaseException().Message;
+			}
 		}
-		catch (Exception e)
-		{
-			Debug.LogError(string.Format("api {0} failed: {1}", request.uri, e.GetBaseException().Message));
-			return false;
-		}
-	}
-
-	static async Task<string> post(string url, string body)
-	{
-		using (StringContent content = new StringContent(body, Encoding.UTF8, "application/json"))
-		using (HttpResponseMessage response = await http.PostAsync(url, content))
-		{
-			response.EnsureSuccessStatusCode();
-			return await response.Content.ReadAsStringAsync();
-		}
+		Debug.LogError(string.Format("api {0} failed: {1}", request.uri, error));
+		return false;
 	}
 }

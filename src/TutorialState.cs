@@ -19,7 +19,12 @@ public class TutorialState
 		survival,
 	}
 
-	public List<TYPE> completed { get; set; } = new List<TYPE>();
+	public List<TYPE> completed { get; set; }
+
+	public TutorialState()
+	{
+		this.completed = new List<TYPE>();
+	}
 
 	public void complete(TYPE type)
 	{

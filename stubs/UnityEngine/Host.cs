@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -22,6 +23,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<invoke_entry> invokes = new List<invoke_entry>();
+		internal static List<WWW> requests = new List<WWW>();
 		internal static List<Object> doomed = new List<Object>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -66,6 +68,10 @@ namespace UnityEngine
 
 		public static void clear()
 		{
+			// The requests still in flight are cut and waited for, so none reaches the next test's server.
+			foreach (WWW www in requests) www.cancel.Cancel();
+			Task.WaitAll(requests.Select(obj => obj.task).ToArray(), TimeSpan.FromSeconds(5));
+			requests.Clear();
 			foreach (GameObject go in objects.ToArray()) destroy_now(go);
 			Resources.clear();
 			objects.Clear();
@@ -84,6 +90,8 @@ namespace UnityEngine
 
 		static void run_frame()
 		{
+			// The requests sent in the last frame are answered before this one: the network takes no game time.
+			Task.WaitAll(requests.Select(obj => obj.task).ToArray(), TimeSpan.FromSeconds(10));
 			frame++;
 			now += frame_time;
 			mouse_now = mouse_pending;

@@ -61,6 +61,7 @@ namespace UnityEngine
 			if (this.wait is WaitForSeconds) return Host.now + 1e-4 >= this.wake_time;
 			if (this.wait is Coroutine nested) return nested.done;
 			if (this.wait is AsyncOperation operation) return operation.isDone;
+			if (this.wait is WWW www) return www.isDone;
 			return !(this.wait is WaitForEndOfFrame);
 		}
 

@@ -16,7 +16,7 @@ namespace GameServer.Models.userdata
 		public int ref_item_idx { get; set; }
 		public ITEM_STATE state { get; set; }
 
-		//	ref_char_idx of the hero wearing it, 0 while it is in the box.
+		// ref_char_idx of the hero wearing it, 0 while it is in the box.
 		public int equip_char_idx { get; set; }
 
 		public ITEM_STATE get_item_state()

@@ -7,9 +7,15 @@ namespace GameServer.Models.userdata
 	/// </summary>
 	public class SurvivalState
 	{
-		public int ticket { get; set; } = SurvivalDefine.max_ticket_count;
-		public int max_ticket { get; set; } = SurvivalDefine.max_ticket_count;
+		public int ticket { get; set; }
+		public int max_ticket { get; set; }
 		public int remain_time { get; set; }
+
+		public SurvivalState()
+		{
+			this.ticket = SurvivalDefine.max_ticket_count;
+			this.max_ticket = SurvivalDefine.max_ticket_count;
+		}
 
 		public bool has_ticket()
 		{

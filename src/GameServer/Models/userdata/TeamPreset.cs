@@ -7,8 +7,13 @@ namespace GameServer.Models.userdata
 	{
 		public byte preset_number { get; set; }
 
-		//	ref_char_idx per slot.
-		public List<int> heroes { get; set; } = new List<int>();
+		// ref_char_idx per slot.
+		public List<int> heroes { get; set; }
+
+		public TeamPreset()
+		{
+			this.heroes = new List<int>();
+		}
 	}
 
 	public class TeamPresetList : List<TeamPreset>

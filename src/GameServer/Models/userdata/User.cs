@@ -8,15 +8,26 @@ namespace GameServer.Models.userdata
 	/// </summary>
 	public class User
 	{
-		public UserAccount account { get; set; } = new UserAccount();
+		public UserAccount account { get; set; }
 		public double gold { get; set; }
-		public HeroList heroes { get; set; } = new HeroList();
-		public ItemList items { get; set; } = new ItemList();
-		public TutorialState tutorial_state { get; set; } = new TutorialState();
-		public SurvivalState survival_state { get; set; } = new SurvivalState();
-		public StageProgress stage_progress { get; set; } = new StageProgress();
-		public TeamPresetList team_presets { get; set; } = new TeamPresetList();
+		public HeroList heroes { get; set; }
+		public ItemList items { get; set; }
+		public TutorialState tutorial_state { get; set; }
+		public SurvivalState survival_state { get; set; }
+		public StageProgress stage_progress { get; set; }
+		public TeamPresetList team_presets { get; set; }
 		public byte active_preset { get; set; }
+
+		public User()
+		{
+			this.account = new UserAccount();
+			this.heroes = new HeroList();
+			this.items = new ItemList();
+			this.tutorial_state = new TutorialState();
+			this.survival_state = new SurvivalState();
+			this.stage_progress = new StageProgress();
+			this.team_presets = new TeamPresetList();
+		}
 
 		public byte get_active_preset_number()
 		{

@@ -9,21 +9,26 @@ namespace GameServer.Models.userdata
 		public string nickname { get; set; }
 		public int skill_point { get; set; }
 
-		//	1 while the player is in an expedition (tournament).
+		// 1 while the player is in an expedition (tournament).
 		public int expedition_now { get; set; }
 		public int expedition_remain_time { get; set; }
 		public int expedition_total_remain_time { get; set; }
 
-		//	Achievement progress as the server keeps it; the manager works on this list.
+		// Achievement progress as the server keeps it; the manager works on this list.
 		public List<Achievement> achievements { get; set; }
-		public InviteListAck invite_list { get; set; } = new InviteListAck() { list = new List<InvitedFriendInfo>() };
+		public InviteListAck invite_list { get; set; }
 
 		[NonSerialized]
 		public CAchievementManager achievement_manager = new CAchievementManager();
 
-		//	Set when the account came from the server (CMirotraApiManager.update_user).
+		// Set when the account came from the server (CMirotraApiManager.update_user).
 		[NonSerialized]
 		public bool from_server;
+
+		public UserAccount()
+		{
+			this.invite_list = new InviteListAck() { list = new List<InvitedFriendInfo>() };
+		}
 
 		public void decrease_expedition_remain_time()
 		{
