@@ -17,6 +17,7 @@ public class CGameManager : CSingletonMonobehaviour<CGameManager>
 		CDataManager.Instance.user.survival_state = state;
 		this.game_mode = GameMode.Servival;
 		CUIManager.Instance.show(UI_STATE.SURVIVAL_MENU_BUTTON);
+		CUIManager.Instance.get_component<CSurvivalMenuButton>().refresh();
 	}
 
 	public void on_survival_canceled()

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using GameServer.Models.userdata;
 using UnityEngine;
@@ -33,18 +32,8 @@ public class SurvivalTests : ServerTest
 		return main;
 	}
 
-	// The survival menu: exit, four team buttons, locks on the last two.
-	static GameObject build_menu()
-	{
-		GameObject menu = new GameObject("menu");
-		add(menu, "b_exit");
-		for (int i = 1; i <= 4; ++i)
-			add(menu, "button_team" + i).AddComponent<UISprite>();
-		add(menu, "button_team3_lock");
-		add(menu, "button_team4_lock");
-		menu.AddComponent<CSurvivalMenuButton>();
-		return menu;
-	}
+	static string[] team_sprites() =>
+		Enumerable.Range(1, 4).Select(i => find(ui(UI_STATE.SURVIVAL_MENU_BUTTON), "button_team" + i).GetComponent<UISprite>().spriteName).ToArray();
 
 	static bool arrow_shown(GameObject main) =>
 		get_field<CTutorialPointer>(find(main, "right/b_survival").GetComponent<CTutorialCommon>(), "pointer").is_visible();
@@ -58,6 +47,7 @@ public class SurvivalTests : ServerTest
 	public void start_button_from_stage_50_opens_the_popup_which_starts_survival_for_the_game_manager()
 	{
 		start_as_new_user();
+		user.team_presets.Add(new TeamPreset { preset_number = 2 });
 		CGameEventNotifier.Instance.on_reach_stage(51);
 		GameObject main = build_buttons();
 
@@ -75,7 +65,11 @@ public class SurvivalTests : ServerTest
 		click(ui(UI_STATE.POPUP_SURVIVAL), "b_survival");
 		Assert.True(Host.run_until(() => CGameManager.Instance.game_mode == GameMode.Servival));
 		Assert.False(ui(UI_STATE.POPUP_SURVIVAL).activeSelf);
-		Assert.True(ui(UI_STATE.SURVIVAL_MENU_BUTTON).activeSelf);
+		GameObject menu = ui(UI_STATE.SURVIVAL_MENU_BUTTON);
+		Assert.True(menu.activeSelf);
+		Assert.Equal(new[] { "menu_back_green", "menu_back_white", "menu_back_white", "menu_back_white" }, team_sprites());
+		Assert.Equal(new[] { true, true, false, false }, Enumerable.Range(1, 4).Select(i => find(menu, "button_team" + i).activeSelf));
+		Assert.Equal(new[] { false, false, true, true }, Enumerable.Range(1, 4).Select(i => find(menu, "button_team" + i + "_lock").activeSelf));
 		Assert.Equal(2, user.survival_state.ticket);
 
 		Host.run_for(1.1f);
@@ -129,20 +123,14 @@ public class SurvivalTests : ServerTest
 		CGameManager.Instance.hero_manager.spawn_all();
 		CCharacter old_hero = CGameManager.Instance.hero_manager.characters[0].character;
 		new GameObject("skill").AddComponent<AS_IncreasedDamage>().turn_on(true);
-		GameObject menu = build_menu();
-		menu.GetComponent<CSurvivalMenuButton>().refresh();
-		Func<string[]> sprites = () => Enumerable.Range(1, 4).Select(i => find(menu, "button_team" + i).GetComponent<UISprite>().spriteName).ToArray();
-
-		Assert.Equal(new[] { "menu_back_green", "menu_back_white", "menu_back_white", "menu_back_white" }, sprites());
-		Assert.True(find(menu, "button_team2").activeSelf);
-		Assert.False(find(menu, "button_team3").activeSelf);
-		Assert.True(find(menu, "button_team3_lock").activeSelf);
+		CGameManager.Instance.on_survival_started(new SurvivalState { ticket = 2 });
+		GameObject menu = ui(UI_STATE.SURVIVAL_MENU_BUTTON);
 
 		click(menu, "button_team2");
 		Assert.True(Host.run_until(() => user.get_active_preset_number() == 2));
 		Host.step();
 		Assert.Equal(1, received("change_active_preset"));
-		Assert.Equal(new[] { "menu_back_white", "menu_back_green", "menu_back_white", "menu_back_white" }, sprites());
+		Assert.Equal(new[] { "menu_back_white", "menu_back_green", "menu_back_white", "menu_back_white" }, team_sprites());
 		var heroes = CGameManager.Instance.hero_manager.characters.Select(obj => obj.character).ToArray();
 		Assert.Equal(new[] { 2, 3 }, heroes.Select(obj => obj.ref_hero.idx));
 		Assert.All(heroes, obj => Assert.Equal(1, obj.foot_point.childCount));
@@ -154,7 +142,7 @@ public class SurvivalTests : ServerTest
 	{
 		start_as_new_user();
 		CGameManager.Instance.on_survival_started(new SurvivalState { ticket = 2 });
-		GameObject menu = build_menu();
+		GameObject menu = ui(UI_STATE.SURVIVAL_MENU_BUTTON);
 		GameObject box = ui(UI_STATE.POPUP_MESSAGEBOX_TWOBUTTON);
 
 		click(menu, "b_exit");
