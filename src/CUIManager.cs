@@ -8,6 +8,7 @@ using UnityEngine;
 public class CUIManager : CSingletonMonobehaviour<CUIManager>
 {
 	Dictionary<UI_STATE, GameObject> objects = new Dictionary<UI_STATE, GameObject>();
+	GameObject last_shown;
 
 	/// <summary>
 	/// A click on target sends the method name to receiver.
@@ -20,9 +21,21 @@ public class CUIManager : CSingletonMonobehaviour<CUIManager>
 		};
 	}
 
+	/// <summary>
+	/// The device's back key goes to the UI object shown last, while it is still shown.
+	/// </summary>
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && this.last_shown != null && this.last_shown.activeInHierarchy)
+		{
+			this.last_shown.SendMessage("on_backbutton", SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
 	public void show(UI_STATE state)
 	{
-		this.get_object(state).SetActive(true);
+		this.last_shown = this.get_object(state);
+		this.last_shown.SetActive(true);
 	}
 
 	public void hide(UI_STATE state)

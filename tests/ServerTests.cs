@@ -58,6 +58,32 @@ public class ServerTests : ServerTest
 	}
 
 	[Fact]
+	public void the_back_key_reaches_the_popup_shown_last_maintenance_quits_and_survival_only_hides()
+	{
+		this.server.state = 1;
+		CDataManager.Instance.create_user_by_local_data();
+		Host.press_key(KeyCode.Escape);
+		Host.step();
+		Assert.False(Host.quit_requested);
+
+		Assert.False(ask_serverinfo());
+		Host.press_key(KeyCode.Escape);
+		Host.step();
+		Assert.True(Host.quit_requested);
+		Assert.False(popup.activeSelf);
+
+		Host.quit_requested = false;
+		CPopupSurvival.show();
+		GameObject survival = CUIManager.Instance.get_object(UI_STATE.POPUP_SURVIVAL);
+		Host.step();
+		Host.press_key(KeyCode.Escape);
+		Host.step();
+		Assert.False(survival.activeSelf);
+		Assert.False(Host.quit_requested);
+		Assert.Equal(0, count("start_survival"));
+	}
+
+	[Fact]
 	public void a_newer_version_shows_the_update_popup_whose_button_opens_the_store()
 	{
 		this.server.google_play_version = CMirotraApiManager.Instance.ClientVersion + 1;

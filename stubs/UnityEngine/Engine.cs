@@ -22,9 +22,12 @@ namespace UnityEngine
 		public static int height { get; internal set; } = 1920;
 	}
 
+	public enum KeyCode { Escape = 27 }
+
 	public static class Input
 	{
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Host.mouse_now; }
+		public static bool GetKeyDown(KeyCode key) { return Host.key_now == key; }
 	}
 
 	public static class Application

@@ -20,6 +20,7 @@ namespace UnityEngine
 		internal static double now;
 		internal static int frame;
 		internal static bool mouse_pending, mouse_now;
+		internal static KeyCode? key_pending, key_now;
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<invoke_entry> invokes = new List<invoke_entry>();
@@ -55,6 +56,8 @@ namespace UnityEngine
 
 		public static void press_mouse() { mouse_pending = true; }
 
+		public static void press_key(KeyCode key) { key_pending = key; }
+
 		public static void mouse_down(GameObject go)
 		{
 			go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
@@ -81,6 +84,7 @@ namespace UnityEngine
 			now = 0;
 			frame = 0;
 			mouse_pending = mouse_now = false;
+			key_pending = key_now = null;
 			quit_requested = false;
 			opened_url = null;
 			set_screen(1080, 1920);
@@ -96,6 +100,8 @@ namespace UnityEngine
 			now += frame_time;
 			mouse_now = mouse_pending;
 			mouse_pending = false;
+			key_now = key_pending;
+			key_pending = null;
 
 			GameObject[] active = objects.Where(go => go.activeInHierarchy).ToArray();
 			foreach (GameObject go in active)
@@ -128,6 +134,7 @@ namespace UnityEngine
 			doomed.Clear();
 			foreach (Object o in dying) destroy_now(o);
 			mouse_now = false;
+			key_now = null;
 		}
 
 		// A script lives while its object is in the scene, not destroyed and active in hierarchy.
