@@ -27,14 +27,14 @@ public class CServerInfoManager : MonoBehaviour
 
 	/// <summary>
 	/// Waits 60 seconds before the first poll, then repeats every 60 seconds until stopped; each
-	/// poll passes a null callback, so it also clears any callback still pending.
+	/// poll passes on the callback given to auto_check.
 	/// </summary>
 	IEnumerator routine_check()
 	{
 		WaitForSeconds sec = new WaitForSeconds(60.0f);
 		while (true) {
 			yield return sec;
-			get_serverinfo(null);
+			get_serverinfo(callback_idle);
 		}
 	}
 

@@ -12,6 +12,11 @@ public class CTutorialSkillAttack : MonoBehaviour
 		CGameEventNotifier.Instance.on_use_skill += on_use_skill;
 	}
 
+	void OnDestroy()
+	{
+		CGameEventNotifier.Instance.on_use_skill -= on_use_skill;
+	}
+
 	void on_use_skill()
 	{
 		complete();

@@ -99,17 +99,18 @@ public class ServerTests : ServerTest
 	}
 
 	[Fact]
-	public void auto_check_polls_the_server_info_every_60_seconds()
+	public void auto_check_polls_the_server_info_every_60_seconds_and_runs_its_callback()
 	{
 		start_as_new_user();
-		new GameObject("auto").AddComponent<CServerInfoManager>().auto_check(null);
+		int called = 0;
+		new GameObject("auto").AddComponent<CServerInfoManager>().auto_check(() => called++);
 
 		Host.run_for(59f);
 		System.Threading.Thread.Sleep(300);
 		Assert.Equal(1, count("serverinfo"));
 
 		Host.run_for(1.1f);
-		Assert.True(Host.run_until(() => count("serverinfo") == 2));
+		Assert.True(Host.run_until(() => count("serverinfo") == 2 && called == 1));
 		Host.run_for(58f);
 		System.Threading.Thread.Sleep(300);
 		Assert.Equal(2, count("serverinfo"));

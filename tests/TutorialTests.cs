@@ -79,6 +79,15 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void a_destroyed_skill_attack_step_no_longer_hears_a_skill_use()
+	{
+		Object.Destroy(add<CTutorialSkillAttack>().gameObject);
+		Host.step();
+		CGameEventNotifier.Instance.on_use_skill();
+		Assert.False(user.tutorial_state.is_completed(TutorialState.TYPE.skill_use));
+	}
+
+	[Fact]
 	public void repair_points_at_a_broken_item_then_equip_at_an_item_for_an_owned_hero()
 	{
 		CTutorialRepair repair = add<CTutorialRepair>();

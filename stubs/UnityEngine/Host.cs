@@ -75,7 +75,9 @@ namespace UnityEngine
 			foreach (WWW www in requests) www.cancel.Cancel();
 			Task.WaitAll(requests.Select(obj => obj.task).ToArray(), TimeSpan.FromSeconds(5));
 			requests.Clear();
-			foreach (GameObject go in objects.ToArray()) destroy_now(go);
+			// An OnDestroy may make a new object (a singleton asked for again): that one goes too.
+			while (objects.Count > 0)
+				foreach (GameObject go in objects.ToArray()) destroy_now(go);
 			Resources.clear();
 			objects.Clear();
 			coroutines.Clear();
@@ -188,17 +190,24 @@ namespace UnityEngine
 				foreach (Transform child in go.transform.children.ToArray()) destroy_now(child.gameObject);
 				if (go.transform.parent_t != null) go.transform.parent_t.children.Remove(go.transform);
 				objects.Remove(go);
-				foreach (Component c in go.components) c.destroyed = true;
+				foreach (Component c in go.components.ToArray()) { on_destroy(c); c.destroyed = true; }
 				go.destroyed = true;
 			}
 			else if (o is Component c)
 			{
 				if (c is Transform) return;
+				on_destroy(c);
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 			}
 			else o.destroyed = true;
 			stop_orphan_coroutines();
+		}
+
+		// Unity sends OnDestroy to a script that was awoken, before it is gone.
+		static void on_destroy(Component c)
+		{
+			if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) send(mb, "OnDestroy");
 		}
 	}
 }
