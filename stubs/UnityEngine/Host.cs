@@ -207,7 +207,7 @@ namespace UnityEngine
 		// Unity sends OnDestroy to a script that was awoken, before it is gone.
 		static void on_destroy(Component c)
 		{
-			if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) send(mb, "OnDestroy");
+			if (c is MonoBehaviour mb && mb.awoken) send(mb, "OnDestroy");
 		}
 	}
 }
