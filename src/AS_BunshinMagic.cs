@@ -17,7 +17,7 @@ public class AS_BunshinMagic : ActiveSkill
 
         // Inactive template. Every activation clones it, so the template itself never takes part
         // in play.
-        this.effect = (GameObject)GameObject.Instantiate(Resources.Load("prefab/hero/hero_5_shadow") as GameObject);
+        this.effect = GameObject.Instantiate(Resources.Load("prefab/hero/hero_5_shadow") as GameObject);
         this.effect.SetActive(false);
 
         this.cache_effect = new List<GameObject>();
@@ -43,7 +43,7 @@ public class AS_BunshinMagic : ActiveSkill
     {
         CCharacter target = CGameManager.Instance.hero_manager.get_hero_info(5).character;
 
-        GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+        GameObject obj = GameObject.Instantiate(this.effect);
         CCharacter cClone = obj.GetComponent<CCharacter>();
 
         // The clone shares the hero's parent and sits 1 unit along that parent's local x. The

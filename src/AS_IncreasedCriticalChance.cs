@@ -52,7 +52,7 @@ public class AS_IncreasedCriticalChance : ActiveSkill
 			if (hero.character == null)
 				continue;
 
-			GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+			GameObject obj = GameObject.Instantiate(this.effect);
 			obj.transform.SetParent(hero.character.foot_point);
 			// The offset under foot_point copies the template's world position.
 			obj.transform.localPosition = this.effect.transform.position;

@@ -53,7 +53,7 @@ public class AS_IncreasedDamage : ActiveSkill
 			if (hero.character == null)
 				continue;
 
-			GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+			GameObject obj = GameObject.Instantiate(this.effect);
 			obj.transform.SetParent(hero.character.foot_point);
 			// The clone's local offset under foot_point comes from the template's world position.
 			obj.transform.localPosition = this.effect.transform.position;

@@ -51,7 +51,7 @@ public class AS_IncreasedGoldChance : ActiveSkill
 			if (hero.character == null)
 				continue;
 
-			GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+			GameObject obj = GameObject.Instantiate(this.effect);
 			obj.transform.SetParent(hero.character.foot_point);
 			// The template's world position is used as the local offset below foot_point.
 			obj.transform.localPosition = this.effect.transform.position;

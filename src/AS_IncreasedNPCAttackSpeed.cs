@@ -55,7 +55,7 @@ public class AS_IncreasedNPCAttackSpeed : ActiveSkill
 			if (hero.character.input_type != CharacterInputType.Automatic)
 				continue;
 
-			GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+			GameObject obj = GameObject.Instantiate(this.effect);
 			obj.transform.SetParent(hero.character.foot_point);
 			// The local offset below foot_point copies the template's world position.
 			obj.transform.localPosition = this.effect.transform.position;

@@ -53,7 +53,7 @@ public class AS_IncreasedReloadSpeed : ActiveSkill
 			if (hero.character == null)
 				continue;
 
-			GameObject obj = (GameObject)GameObject.Instantiate(this.effect);
+			GameObject obj = GameObject.Instantiate(this.effect);
 			obj.transform.SetParent(hero.character.foot_point);
 			// The local offset under foot_point is the template's world position.
 			obj.transform.localPosition = this.effect.transform.position;

@@ -45,7 +45,7 @@ public class AS_StrengthBarrier : ActiveSkill
 	{
 		// With no parent given, the clone appears at the template's world position rather than on
 		// a hero.
-		GameObject buff = (GameObject)GameObject.Instantiate(this.effect);
+		GameObject buff = GameObject.Instantiate(this.effect);
 		buff.SetActive(true);
 
 		this.cache_effect.Add(buff);

@@ -89,8 +89,8 @@ public class CAchievementManager
 				long y_left = ref_y.condition - y.progress;
 				// Share still left, as a whole percent: condition 200, progress 50 gives 150 / 200
 				// * 100 = 75.
-				int x_progress = (int)((double)x_left / (double)ref_x.condition * 100f);
-				int y_progress = (int)((double)y_left / (double)ref_y.condition * 100f);
+				int x_progress = (int)((double)x_left / ref_x.condition * 100f);
+				int y_progress = (int)((double)y_left / ref_y.condition * 100f);
 				// A smaller share left sorts first, so nearly done achievements come before barely
 				// started ones.
 				if(x_progress < y_progress)
@@ -265,7 +265,7 @@ public class CAchievementManager
     {
         Achievement ac = find(RefAchievement.Type.REACH_EXPEDITION_RANK);
         // Set to the grade itself rather than incremented.
-        ac.update((long)grade);
+        ac.update(grade);
 
         //Save only when the condition is reached.
         if(ac.is_finished()) {

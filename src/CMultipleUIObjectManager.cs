@@ -8,7 +8,7 @@ public class CMultipleUIObjectManager : CSingletonMonobehaviour<CMultipleUIObjec
 	public GameObject pop(UI_STATE state)
 	{
 		GameObject prefab = Resources.Load("prefab/ui/" + state.ToString()) as GameObject;
-		GameObject go = (prefab != null) ? (GameObject)Instantiate(prefab) : new GameObject(state.ToString());
+		GameObject go = (prefab != null) ? Instantiate(prefab) : new GameObject(state.ToString());
 		go.name = state.ToString();
 		go.transform.SetParent(this.transform, false);
 		go.SetActive(true);

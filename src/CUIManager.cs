@@ -55,7 +55,7 @@ public class CUIManager : CSingletonMonobehaviour<CUIManager>
 		}
 
 		GameObject prefab = Resources.Load("prefab/ui/" + state.ToString()) as GameObject;
-		go = (prefab != null) ? (GameObject)Instantiate(prefab) : new GameObject(state.ToString());
+		go = (prefab != null) ? Instantiate(prefab) : new GameObject(state.ToString());
 		go.name = state.ToString();
 		go.transform.SetParent(this.transform, false);
 		go.SetActive(false);

@@ -16,7 +16,7 @@ public class CUIResizer : MonoBehaviour
     {
         // Example: on a 1080x1920 screen, 1.777 × 33.75 gives about 60. Taller screens raise it up
         // to the cap of 67.
-        float height_ratio = (float)Screen.height / (float)Screen.width;
+        float height_ratio = (float)Screen.height / Screen.width;
         float height_pixel = 33.75f;
 
         return Mathf.Clamp(height_ratio * height_pixel, 60, 67);

@@ -10,7 +10,7 @@ public class CStateCreateNewObject : IStateObjectGenerationType
 		// whole child.
 		GameObject child = new GameObject( key.ToString() );
 		child.transform.parent = parent.transform;
-		return (IState)child.AddComponent<T>();
+		return child.AddComponent<T>();
 	}
 	void IStateObjectGenerationType.set_active( IState obj, bool flag )
 	{
@@ -23,7 +23,7 @@ public class CStateSingleObject : IStateObjectGenerationType
 	IState IStateObjectGenerationType.make_state_object<T>( GameObject parent, Enum key )
 	{
 		// Every state shares the parent object, so only the component can be switched.
-		return (IState)parent.AddComponent<T>();
+		return parent.AddComponent<T>();
 	}
 	void IStateObjectGenerationType.set_active( IState obj, bool flag )
 	{
