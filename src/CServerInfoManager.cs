@@ -48,7 +48,6 @@ public class CServerInfoManager : MonoBehaviour
 		}
 
 		int version = ack.google_play_version;
-		version = ack.google_play_version;
 
 		// Only the Google Play version is compared, so a server version above ClientVersion forces
 		// the update popup on every platform.

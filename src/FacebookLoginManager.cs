@@ -101,7 +101,6 @@ public class FacebookLoginManager : CSingletonMonobehaviour<FacebookLoginManager
 	void AuthCallback(ILoginResult result)
 	{
 		if (FB.IsLoggedIn) {
-			AccessToken aToken = result.AccessToken;
 			callback_login_result(result.AccessToken.TokenString);
 			callback_login_result = (string a) => {
 				// clear
