@@ -22,15 +22,15 @@ public class CSurvivalMenuButton : MonoBehaviour
 			CUIManager.add_button_event(go, this.gameObject, string.Format("on_team_{0}", i + 1));
 			team_buttons.Add(go.AddComponent<CSurvivalTeamButton>());
 
-			Transform go2 = transform.Find(string.Format("button_team{0}_lock", i + 1));
-			if (go2 == null)
+			Transform lock_button = transform.Find(string.Format("button_team{0}_lock", i + 1));
+			if (lock_button == null)
 			{
 				// Stores null so that list index i still matches team button i.
 				team_lock_buttons.Add(null);
 			}
 			else
 			{
-				team_lock_buttons.Add(go2.gameObject);
+				team_lock_buttons.Add(lock_button.gameObject);
 			}
 		}
 	}
